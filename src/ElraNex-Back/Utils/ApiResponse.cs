@@ -1,0 +1,13 @@
+using System.Net;
+
+namespace WelveNo.Utils
+{
+    public class ApiResponse
+    {
+        public HttpStatusCode statusCode { get; set; } 
+        public string msg { get; set; }
+        public List<string> ErrorMenssages { get; set; }
+        public bool IsExitoso { get; set; } = true;
+        public Object data { get; set; }
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace WelveNo.Dtos
+{
+    public class BarberDTOEdit
+    {
+
+        [Required]
+        public string name { get; set; }
+        [Required]
+        public string lastName { get; set; }
+        [Required]
+        public string alias { get; set; }
+        [Required]
+        public long identification { get; set; }
+        public long phone { get; set; }
+        [Required]
+        public decimal porc { get; set; }
+        [Required]
+        public Guid FK_SucursalId { get; set; }
+        [Required]
+        public bool statu { get; set; }
+    }
+}

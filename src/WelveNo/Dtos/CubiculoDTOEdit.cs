@@ -1,0 +1,19 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace WelveNo.Dtos
+{
+    public class CubiculoDTOEdit
+    {
+
+        [Required]
+        public string name { get; set; }
+
+        [Required]
+        public bool status { get; set; }
+
+        [Required]
+        public Guid FK_SucursalId { get; set; }
+
+    }
+}

@@ -1,0 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace WelveNo.Dtos
+{
+    public class DocumentTypeDTOCreate
+    {
+        [Required]
+        public string name { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace WelveNo.Dtos
+{
+    public class OrderDTOEdit
+    {
+
+
+
+    }
+}

@@ -1,0 +1,16 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace WelveNo.Dtos
+{
+    public class PlacaDTOCreate
+    {
+
+
+        [Required]
+        public string placa { get; set; }
+
+
+
+
+    }
+}

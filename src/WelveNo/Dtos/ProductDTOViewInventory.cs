@@ -1,0 +1,20 @@
+using System;
+using WelveNo.model;
+
+namespace WelveNo.Dtos
+{
+    public class ProductDTOViewInventory
+    {
+        public Guid Id { get; set; }
+        public string Name { get; set; }
+        public string barcode { get; set; }
+        public decimal purchasePrice { get; set; }
+        public decimal SalePrice { get; set; }
+        public int amount { get; set; }
+        public int stockMin { get; set; }
+        public string NameSucursal { get; set; }
+        public string NameCategory { get; set; }
+        public bool Statu { get; set; }
+        public bool is_inventory {get; set;}
+    }
+}
