@@ -13,7 +13,7 @@ namespace WelveNo.model
         public string Observation { get; set; }
         public Guid FK_SucursalId { get; set; }   
         public decimal Total { get; set; }
-        public Status? Status { get; set; }
+        public Statu? Status { get; set; }
         public DateTime DateCreation { get; set; }
 
         //RELACION

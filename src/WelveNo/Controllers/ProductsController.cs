@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Mvc;
 using WelveNo.Dtos;
 using WelveNo.Repositorys.Interfaces;
 using WelveNo.model;
-using WelveNo.Dtos.Auth;
 using WelveNo.Utils;
 using System.Net;
 using Microsoft.AspNetCore.Authorization;

@@ -20,14 +20,14 @@ namespace WelveNo.Jwt
             _configuration = configuration;
             _sucur = sucur;
         }
-        public static object GenerateToken(string user, string rol, List<Dtos.UserSucursalesDTOView> lista, IConfiguration con)
+        public static JwtSecurityToken GenerateToken(string user, string rol, List<Dtos.UserSucursalesDTOView> lista, IConfiguration con)
         {
             Jwt ModelJwt = con.GetSection("Jwt").Get<Jwt>();
             var claims = new List<Claim>
                 {   
                     new Claim("sub", user),
                     new Claim("jti", Guid.NewGuid().ToString()),
-                    new Claim("iat", DateTime.UtcNow.ToString()),
+                    new Claim("iat", EpochTime.GetIntDate(DateTime.UtcNow).ToString(), ClaimValueTypes.Integer64),
                     new Claim("http://schemas.microsoft.com/ws/2008/06/identity/claims/role",  rol),
                     new Claim("Rol",  rol),
                     new Claim("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/name", user),

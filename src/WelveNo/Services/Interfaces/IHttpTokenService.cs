@@ -1,0 +1,8 @@
+namespace WelveNo.Services.Interfaces
+{
+    public interface IHttpTokenService
+    {
+        List<Guid> ObtenerSucursalesUsuario();
+        string ObtenerUsuario();
+    }
+}

@@ -1,0 +1,9 @@
+using WelveNo.Dtos.City;
+
+namespace WelveNo.Services.Interfaces
+{
+    public interface IObtenerUbicacionService
+    {
+        Task<DatosIPDTO> GetUbicacion(string ip);
+    }
+}

@@ -1,0 +1,9 @@
+namespace WelveNo.model
+{
+    public enum CategoryType
+    {
+        Servicio = 1,
+        Cafeteria,
+        Baraberia
+    }
+}

@@ -1,0 +1,46 @@
+using System.Net.Http.Headers;
+using System.Net.Http.Json;
+using System.Text.Json;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.Testing;
+using MySqlConnector;
+using Xunit;
+
+namespace WelveNo.Tests
+{
+    // The real Program against a test database on the local MariaDB, dropped and made again for each run.
+    public class ApiFactory : WebApplicationFactory<Program>
+    {
+        const string Servidor = "Server=127.0.0.1;Port=3306;User=welveno;Password=welveno";
+
+        public ApiFactory()
+        {
+            using var con = new MySqlConnection(Servidor);
+            con.Open();
+            new MySqlCommand("DROP DATABASE IF EXISTS welveno_test", con).ExecuteNonQuery();
+        }
+
+        protected override void ConfigureWebHost(IWebHostBuilder builder)
+        {
+            builder.UseSetting("ConnectionStrings:CadenaMysql", Servidor + ";Database=welveno_test");
+        }
+
+        public async Task<HttpClient> Login(string user = "admin", string password = "admin")
+        {
+            var client = CreateClient();
+            var response = await client.PostAsJsonAsync("api/Users/Login", new { UserName = user, Password = password });
+            var token = (await response.Json()).GetProperty("token").GetString();
+            client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+            return client;
+        }
+    }
+
+    public static class JsonRespuesta
+    {
+        public static async Task<JsonElement> Json(this HttpResponseMessage response) =>
+            JsonDocument.Parse(await response.Content.ReadAsStringAsync()).RootElement;
+    }
+
+    [CollectionDefinition("api")]
+    public class ApiCollection : ICollectionFixture<ApiFactory> { }
+}
