@@ -18,6 +18,7 @@ namespace WelveNo.Tests
             using var con = new MySqlConnection(Servidor);
             con.Open();
             new MySqlCommand("DROP DATABASE IF EXISTS welveno_test", con).ExecuteNonQuery();
+            UseKestrel(0);
         }
 
         protected override void ConfigureWebHost(IWebHostBuilder builder)
@@ -32,6 +33,13 @@ namespace WelveNo.Tests
             var token = (await response.Json()).GetProperty("token").GetString();
             client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
             return client;
+        }
+
+        // POST answers no id: the record is found by its name in the list the url gives.
+        public static async Task<Guid> IdOf(HttpClient client, string url, string name)
+        {
+            var data = (await (await client.GetAsync(url)).Json()).GetProperty("data");
+            return data.EnumerateArray().Single(x => x.GetProperty("name").GetString() == name).GetProperty("id").GetGuid();
         }
     }
 

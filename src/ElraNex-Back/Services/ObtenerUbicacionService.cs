@@ -9,16 +9,18 @@ namespace WelveNo.Services
     public class ObtenerUbicacionService: IObtenerUbicacionService
     {
         private readonly IHttpClientFactory _httpClientFactory;
-        public ObtenerUbicacionService(IHttpClientFactory httpClientFactory)
+        private readonly IConfiguration _configuration;
+        public ObtenerUbicacionService(IHttpClientFactory httpClientFactory, IConfiguration configuration)
         {
             _httpClientFactory = httpClientFactory;
+            _configuration = configuration;
          }
 
         public async Task<DatosIPDTO> GetUbicacion(string ip)
         {
             
             var client = _httpClientFactory.CreateClient();
-            var httpResponse = await client.GetAsync("https://www.iplocate.io/api/lookup/" + ip);
+            var httpResponse = await client.GetAsync(_configuration["UbicacionUrl"] + ip);
             if (httpResponse.IsSuccessStatusCode)
             {
                 var content = await httpResponse.Content.ReadAsStringAsync();

@@ -38,10 +38,6 @@ namespace WelveNo.Filters
                 var order = new OrderDTOCreate();
 
             //Recibe parametros
-            var parameter = context.ActionArguments["orderDTOCreate"] as OrderDTOCreate;
-
-            string placa = parameter.placa;
-
             //estableceo type
             string type = "";
 

@@ -1,0 +1,56 @@
+using System.Net;
+using System.Net.Http.Json;
+using Xunit;
+
+namespace WelveNo.Tests
+{
+    [Collection("api")]
+    public class ParametersAuditsTests(ApiFactory api)
+    {
+        [Fact]
+        public async Task ManageParameters()
+        {
+            var admin = await api.Login();
+            Assert.Equal(HttpStatusCode.OK, (await admin.PostAsJsonAsync("api/Parameters", new { name = "Propina", Price = 5 })).StatusCode);
+            var id = await ApiFactory.IdOf(admin, "api/Parameters", "Propina");
+
+            Assert.Equal(HttpStatusCode.OK, (await admin.PutAsJsonAsync($"api/Parameters/{id}", new { name = "Propina sugerida", Price = 8 })).StatusCode);
+            var parameter = (await (await admin.GetAsync($"api/Parameters/{id}")).Json()).GetProperty("data");
+            Assert.Equal("Propina sugerida", parameter.GetProperty("name").GetString());
+            Assert.Equal(8, parameter.GetProperty("price").GetDecimal());
+
+            Assert.Equal(HttpStatusCode.OK, (await admin.DeleteAsync($"api/Parameters/{id}")).StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, (await admin.GetAsync($"api/Parameters/{id}")).StatusCode);
+            Assert.Equal(HttpStatusCode.BadRequest, (await admin.GetAsync($"api/Parameters/{Guid.Empty}")).StatusCode);
+        }
+
+        [Fact]
+        public async Task RegisterUsersAndReadTheAuditTrail()
+        {
+            var admin = await api.Login();
+            await admin.PostAsJsonAsync("api/Sucursales", new { name = "Sede Norte" });
+            var sucursal = await ApiFactory.IdOf(admin, "api/Sucursales/SucursalesALL", "Sede Norte");
+            var rol = await ApiFactory.IdOf(admin, "api/Roles", "Administrador");
+            var registro = await admin.PostAsJsonAsync("api/Users/Registro", new
+            {
+                Name = "Ana", UserName = "ana", LastName = "Rojas", Email = "ana@welveno.co", Password = "clave", fk_idrol = rol,
+                UserSucursals = new[] { new { FK_SucursalId = sucursal } }
+            });
+            Assert.Equal(HttpStatusCode.OK, registro.StatusCode);
+            var lavadores = await ApiFactory.IdOf(admin, "api/Parameters", "Porcentaje lavadores");
+            await admin.PutAsJsonAsync($"api/Parameters/{lavadores}", new { name = "Porcentaje lavadores", Price = 30 });
+
+            var audits = (await (await admin.GetAsync("api/Audits")).Json()).GetProperty("data").EnumerateArray().ToList();
+            var creado = audits.First(x => x.GetProperty("auditableType").GetString() == "Registrar");
+            Assert.Equal("created", creado.GetProperty("event").GetString());
+            Assert.Equal("admin", creado.GetProperty("userType").GetString());
+            Assert.Contains("\"city\":\"Bogota\"", creado.GetProperty("ubication").GetString());
+            Assert.Contains("ana", creado.GetProperty("newValues").GetString());
+            Assert.Contains(audits, x => x.GetProperty("auditableType").GetString() == "PutParameter" && x.GetProperty("event").GetString() == "update");
+
+            var ana = await api.Login("ana", "clave");
+            var sucursales = (await (await ana.GetAsync("api/Sucursales")).Json()).GetProperty("data");
+            Assert.Equal(sucursal, sucursales.EnumerateArray().Single().GetProperty("id").GetGuid());
+        }
+    }
+}
