@@ -77,12 +77,19 @@ namespace WelveNo.Datas
             }
 
             modelBuilder.Entity<Product>().Property(x => x.amount).HasDefaultValue(0);
-            modelBuilder.Entity<Product>().Property(x => x.statu).HasDefaultValue(true);
-            modelBuilder.Entity<Barber>().Property(x => x.statu).HasDefaultValue(true);
-            modelBuilder.Entity<WashMan>().Property(x => x.statu).HasDefaultValue(true);
-            modelBuilder.Entity<PaymentMethod>().Property(x => x.statu).HasDefaultValue(true);
-            modelBuilder.Entity<Sucursal>().Property(x => x.statu).HasDefaultValue(true);
-            modelBuilder.Entity<Cubiculo>().Property(x => x.status).HasDefaultValue(true);
+            // New records start active: false, the value a create DTO leaves, takes the database default.
+            foreach (var activo in new[]
+            {
+                modelBuilder.Entity<Product>().Property(x => x.statu),
+                modelBuilder.Entity<Barber>().Property(x => x.statu),
+                modelBuilder.Entity<WashMan>().Property(x => x.statu),
+                modelBuilder.Entity<PaymentMethod>().Property(x => x.statu),
+                modelBuilder.Entity<Sucursal>().Property(x => x.statu),
+                modelBuilder.Entity<Cubiculo>().Property(x => x.status)
+            })
+            {
+                activo.HasDefaultValue(true).HasSentinel(false);
+            }
 
             var creacion = new DateTime(2024, 3, 29);
             modelBuilder.Entity<States>().HasData(
