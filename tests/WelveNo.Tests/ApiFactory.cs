@@ -35,6 +35,22 @@ namespace WelveNo.Tests
             return client;
         }
 
+        // A new branch and a user of it, logged in: the token carries the branch.
+        public async Task<(HttpClient client, Guid sucursal)> Sucursal(string name)
+        {
+            var admin = await Login();
+            await admin.PostAsJsonAsync("api/Sucursales", new { name });
+            var sucursal = await IdOf(admin, "api/Sucursales/SucursalesALL", name);
+            var rol = await IdOf(admin, "api/Roles", "Administrador");
+            var user = name.Replace(" ", "").ToLower();
+            await admin.PostAsJsonAsync("api/Users/Registro", new
+            {
+                Name = name, UserName = user, LastName = "Prueba", Email = $"{user}@welveno.co", Password = "clave", fk_idrol = rol,
+                UserSucursals = new[] { new { FK_SucursalId = sucursal } }
+            });
+            return (await Login(user, "clave"), sucursal);
+        }
+
         // POST answers no id: the record is found by its name in the list the url gives.
         public static async Task<Guid> IdOf(HttpClient client, string url, string name)
         {

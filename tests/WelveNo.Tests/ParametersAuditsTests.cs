@@ -27,16 +27,8 @@ namespace WelveNo.Tests
         [Fact]
         public async Task RegisterUsersAndReadTheAuditTrail()
         {
+            var (usuario, sucursal) = await api.Sucursal("Sede Norte");
             var admin = await api.Login();
-            await admin.PostAsJsonAsync("api/Sucursales", new { name = "Sede Norte" });
-            var sucursal = await ApiFactory.IdOf(admin, "api/Sucursales/SucursalesALL", "Sede Norte");
-            var rol = await ApiFactory.IdOf(admin, "api/Roles", "Administrador");
-            var registro = await admin.PostAsJsonAsync("api/Users/Registro", new
-            {
-                Name = "Ana", UserName = "ana", LastName = "Rojas", Email = "ana@welveno.co", Password = "clave", fk_idrol = rol,
-                UserSucursals = new[] { new { FK_SucursalId = sucursal } }
-            });
-            Assert.Equal(HttpStatusCode.OK, registro.StatusCode);
             var lavadores = await ApiFactory.IdOf(admin, "api/Parameters", "Porcentaje lavadores");
             await admin.PutAsJsonAsync($"api/Parameters/{lavadores}", new { name = "Porcentaje lavadores", Price = 30 });
 
@@ -45,11 +37,10 @@ namespace WelveNo.Tests
             Assert.Equal("created", creado.GetProperty("event").GetString());
             Assert.Equal("admin", creado.GetProperty("userType").GetString());
             Assert.Contains("\"city\":\"Bogota\"", creado.GetProperty("ubication").GetString());
-            Assert.Contains("ana", creado.GetProperty("newValues").GetString());
+            Assert.Contains("sedenorte", creado.GetProperty("newValues").GetString());
             Assert.Contains(audits, x => x.GetProperty("auditableType").GetString() == "PutParameter" && x.GetProperty("event").GetString() == "update");
 
-            var ana = await api.Login("ana", "clave");
-            var sucursales = (await (await ana.GetAsync("api/Sucursales")).Json()).GetProperty("data");
+            var sucursales = (await (await usuario.GetAsync("api/Sucursales")).Json()).GetProperty("data");
             Assert.Equal(sucursal, sucursales.EnumerateArray().Single().GetProperty("id").GetGuid());
         }
     }
