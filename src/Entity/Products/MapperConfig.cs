@@ -79,6 +79,7 @@ namespace WelveNo.model
                 .ReverseMap();
 
             CreateMap<Order, OrderDTOCreate>().ReverseMap();
+            CreateMap<Order, OrderDTOEdit>().ReverseMap();
             CreateMap<Order, OrderDTOView>()
                 .ForMember(dest => dest.nameStatu,
                     opt => opt.MapFrom(src => src.States.name))
