@@ -54,8 +54,7 @@ namespace WelveNo.Tests
         // POST answers no id: the record is found by its name in the list the url gives.
         public static async Task<Guid> IdOf(HttpClient client, string url, string name)
         {
-            var data = (await (await client.GetAsync(url)).Json()).GetProperty("data");
-            return data.EnumerateArray().Single(x => x.GetProperty("name").GetString() == name).GetProperty("id").GetGuid();
+            return (await client.Data(url)).EnumerateArray().Single(x => x.GetProperty("name").GetString() == name).GetProperty("id").GetGuid();
         }
     }
 
@@ -63,6 +62,11 @@ namespace WelveNo.Tests
     {
         public static async Task<JsonElement> Json(this HttpResponseMessage response) =>
             JsonDocument.Parse(await response.Content.ReadAsStringAsync()).RootElement;
+
+        public static async Task<JsonElement> Data(this HttpClient client, string url) => (await (await client.GetAsync(url)).Json()).GetProperty("data");
+
+        public static async Task<List<string>> Names(this HttpClient client, string url) =>
+            (await client.Data(url)).EnumerateArray().Select(x => x.GetProperty("name").GetString()).ToList();
     }
 
     [CollectionDefinition("api")]

@@ -8,9 +8,6 @@ namespace WelveNo.Tests
     [Collection("api")]
     public class CategoriesWashMansClientsTests(ApiFactory api)
     {
-        static async Task<List<string>> Names(HttpClient client, string url) =>
-            (await (await client.GetAsync(url)).Json()).GetProperty("data").EnumerateArray().Select(x => x.GetProperty("name").GetString()).ToList();
-
         [Fact]
         public async Task ManageCategories()
         {
@@ -19,20 +16,20 @@ namespace WelveNo.Tests
             await caja.PostAsJsonAsync("api/Categories", new { name = "Lavado", statu = true, type = 1, FK_SucursalId = sucursal });
             await caja.PostAsJsonAsync("api/Categories", new { name = "Bebidas", statu = true, type = 2, FK_SucursalId = sucursal });
             await caja.PostAsJsonAsync("api/Categories", new { name = "Bebidas de otra", statu = true, type = 2, FK_SucursalId = otra });
-            Assert.Equal(["Bebidas", "Lavado"], await Names(caja, "api/Categories"));
-            Assert.Equal(["Bebidas", "Lavado"], await Names(caja, $"api/Categories/CategorySucursal?idSucursal={sucursal}"));
+            Assert.Equal(["Bebidas", "Lavado"], await caja.Names("api/Categories"));
+            Assert.Equal(["Bebidas", "Lavado"], await caja.Names($"api/Categories/CategorySucursal?idSucursal={sucursal}"));
 
             var bebidas = await ApiFactory.IdOf(caja, "api/Categories", "Bebidas");
             Assert.Equal(HttpStatusCode.OK, (await caja.PutAsJsonAsync($"api/Categories/{bebidas}", new { name = "Cafe", statu = true, type = 2, FK_SucursalId = sucursal })).StatusCode);
             Assert.Equal(HttpStatusCode.OK, (await caja.DeleteAsync($"api/Categories/{bebidas}")).StatusCode);
-            Assert.Equal(["Lavado"], await Names(caja, "api/Categories"));
+            Assert.Equal(["Lavado"], await caja.Names("api/Categories"));
             Assert.Equal(HttpStatusCode.BadRequest, (await caja.GetAsync($"api/Categories/{Guid.Empty}")).StatusCode);
 
             var lavado = await ApiFactory.IdOf(caja, "api/Categories", "Lavado");
             await caja.PostAsJsonAsync("api/Products", new { name = "Lavado sencillo", salePrice = 20000, FK_CategoryId = lavado });
-            var servicios = (await (await caja.GetAsync($"api/Products/ProductSucursalServices?idSucursal={sucursal}")).Json()).GetProperty("data");
+            var servicios = (await caja.Data($"api/Products/ProductSucursalServices?idSucursal={sucursal}"));
             Assert.Equal("Lavado sencillo", servicios.EnumerateArray().Single().GetProperty("products").EnumerateArray().Single().GetProperty("name").GetString());
-            Assert.Empty(await Names(caja, $"api/Products/CafeteriaSucursalProduct?idSucursal={sucursal}"));
+            Assert.Empty(await caja.Names($"api/Products/CafeteriaSucursalProduct?idSucursal={sucursal}"));
         }
 
         [Fact]
@@ -44,14 +41,14 @@ namespace WelveNo.Tests
             {
                 await caja.PostAsJsonAsync("api/WashMans", new { name, lastName = "Gomez", identification = 1, phone = 300, FK_SucursalId = id });
             }
-            Assert.Equal(["Juan", "Pedro"], await Names(caja, "api/WashMans"));
+            Assert.Equal(["Juan", "Pedro"], await caja.Names("api/WashMans"));
 
             var juan = await ApiFactory.IdOf(caja, "api/WashMans", "Juan");
             await caja.PutAsJsonAsync($"api/WashMans/{juan}", new { name = "Juan", lastName = "Gomez", alias = "J", identification = 1, phone = 300, FK_SucursalId = sucursal, statu = false });
-            Assert.Equal(["Pedro"], await Names(caja, $"api/WashMans/WashMansucursal?idSucursal={sucursal}"));
+            Assert.Equal(["Pedro"], await caja.Names($"api/WashMans/WashMansucursal?idSucursal={sucursal}"));
 
             var pedro = await ApiFactory.IdOf(caja, "api/WashMans", "Pedro");
-            var vista = (await (await caja.GetAsync($"api/WashMans/{pedro}")).Json()).GetProperty("data");
+            var vista = (await caja.Data($"api/WashMans/{pedro}"));
             Assert.Equal("Sede Lavadores", vista.GetProperty("nameSucural").GetString());
             Assert.Equal(HttpStatusCode.OK, (await caja.DeleteAsync($"api/WashMans/{pedro}")).StatusCode);
             Assert.Equal(HttpStatusCode.NotFound, (await caja.GetAsync($"api/WashMans/{pedro}")).StatusCode);
@@ -69,13 +66,13 @@ namespace WelveNo.Tests
 
             var mario = await ApiFactory.IdOf(admin, "api/Clients", "Mario");
             Assert.Equal(HttpStatusCode.OK, (await admin.PutAsJsonAsync($"api/Clients/{mario}", new { identification = 102, name = "Mario", lastName = "Rubio", FK_idtypeIdentification = cedula, phone = 311 })).StatusCode);
-            var vista = (await (await admin.GetAsync($"api/Clients/{mario}")).Json()).GetProperty("data");
+            var vista = (await admin.Data($"api/Clients/{mario}"));
             Assert.Equal("102 - Mario Rubio", vista.GetProperty("identificationName").GetString());
             Assert.Equal(311, vista.GetProperty("phone").GetInt64());
 
             var laura = await ApiFactory.IdOf(admin, "api/Clients", "Laura");
             Assert.Equal(HttpStatusCode.OK, (await admin.DeleteAsync($"api/Clients/{laura}")).StatusCode);
-            Assert.DoesNotContain("Laura", await Names(admin, "api/Clients"));
+            Assert.DoesNotContain("Laura", await admin.Names("api/Clients"));
             Assert.Equal(HttpStatusCode.BadRequest, (await admin.PutAsJsonAsync($"api/Clients/{Guid.Empty}", new { identification = 1, name = "X", lastName = "Y", FK_idtypeIdentification = cedula })).StatusCode);
         }
     }

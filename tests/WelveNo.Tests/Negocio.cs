@@ -89,6 +89,6 @@ namespace WelveNo.Tests
             await gate.PostAsJsonAsync("api/Placas", new { placa });
         }
 
-        public async Task<int> Stock(Guid producto) => (await Get($"api/Products/{producto}")).GetProperty("data").GetProperty("amount").GetInt32();
+        public async Task<int> Stock(Guid producto) => (await Caja.Data($"api/Products/{producto}")).GetProperty("amount").GetInt32();
     }
 }

@@ -23,7 +23,7 @@ namespace WelveNo.Tests
             Assert.Equal(26000, orden.GetProperty("total").GetDecimal());
             Assert.Equal("ABC123", orden.GetProperty("placa").GetString());
             Assert.Equal(stock - 2, await n.Stock(n.Gaseosa));
-            Assert.True((await n.Get($"api/Cubiculos/{n.Cubiculo}")).GetProperty("data").GetProperty("busy").GetBoolean());
+            Assert.True((await n.Caja.Data($"api/Cubiculos/{n.Cubiculo}")).GetProperty("busy").GetBoolean());
             var numero = orden.GetProperty("numberOrder").GetInt32();
             Assert.Equal(numero + 1, (await n.Get($"api/Orders/{segunda}")).GetProperty("numberOrder").GetInt32());
 
@@ -88,7 +88,7 @@ namespace WelveNo.Tests
             Assert.Equal(29000, vista.GetProperty("total").GetDecimal());
             Assert.Equal(stock - 3, await n.Stock(n.Gaseosa));
 
-            var abierta = (await n.Get($"api/Orders/OrdersSucursalCafe?idSucursal={n.Sucursal}")).GetProperty("data").EnumerateArray().Single(x => x.GetProperty("id").GetGuid() == orden);
+            var abierta = (await n.Caja.Data($"api/Orders/OrdersSucursalCafe?idSucursal={n.Sucursal}")).EnumerateArray().Single(x => x.GetProperty("id").GetGuid() == orden);
             var gaseosas = abierta.GetProperty("detailOrders").EnumerateArray().Single(x => x.GetProperty("fK_ProductlId").GetGuid() == n.Gaseosa);
             Assert.Equal(HttpStatusCode.OK, (await n.Caja.DeleteAsync($"api/Orders/DeleteProductDetail/{gaseosas.GetProperty("id").GetGuid()}")).StatusCode);
             Assert.Equal(20000, (await n.Get($"api/Orders/{orden}")).GetProperty("total").GetDecimal());
@@ -101,7 +101,7 @@ namespace WelveNo.Tests
             var n = await Negocio.Of(api);
             var orden = await n.Orden(1, [Detalle(n.LavadoGeneral, 1)], cubiculo: n.Cubiculo, placa: "MOV001");
             await n.Placa(api, "MOV001");
-            var pendientes = async () => (await n.Get("api/Placas/earrings")).GetProperty("data").EnumerateArray().Select(x => x.GetProperty("placa").GetString()).ToList();
+            var pendientes = async () => (await n.Caja.Data("api/Placas/earrings")).EnumerateArray().Select(x => x.GetProperty("placa").GetString()).ToList();
             Assert.Contains("MOV001", await pendientes());
             await n.Estado(orden, n.Proceso);
             Assert.DoesNotContain("MOV001", await pendientes());
@@ -115,7 +115,7 @@ namespace WelveNo.Tests
             var vista = await n.Get($"api/Orders/{orden}");
             Assert.Equal([n.Lavador, n.Barbero, n.Cliente, cubiculo, n.Efectivo],
                 new[] { "fK_WashManId", "fK_barber", "fK_ClientId", "fK_CubiculoId", "fK_PaymentMethodId" }.Select(x => vista.GetProperty(x).GetGuid()));
-            var ocupado = async () => (await n.Get($"api/Cubiculos/{cubiculo}")).GetProperty("data").GetProperty("busy").GetBoolean();
+            var ocupado = async () => (await n.Caja.Data($"api/Cubiculos/{cubiculo}")).GetProperty("busy").GetBoolean();
             Assert.True(await ocupado());
             await n.Estado(orden, n.Facturada);
             Assert.False(await ocupado());
@@ -188,9 +188,9 @@ namespace WelveNo.Tests
         public async Task DashboardReports()
         {
             var n = await Negocio.Of(api);
-            var enEspera = async () => (await n.Get("api/Reports")).GetProperty("data").EnumerateArray()
+            var enEspera = async () => (await n.Caja.Data("api/Reports")).EnumerateArray()
                 .Where(x => x.GetProperty("name").GetString() == "En espera").Select(x => x.GetProperty("count").GetInt32()).SingleOrDefault();
-            var total = async () => (await n.Get("api/Reports/OderTotal")).GetProperty("data").GetDecimal();
+            var total = async () => (await n.Caja.Data("api/Reports/OderTotal")).GetDecimal();
             var (esperaAntes, totalAntes) = (await enEspera(), await total());
 
             var lavador = await n.Create("api/WashMans", "Lavador Tablero", new { lastName = "Prueba", identification = 3, phone = 300, FK_SucursalId = n.Sucursal });
@@ -204,7 +204,7 @@ namespace WelveNo.Tests
 
             Assert.Equal(esperaAntes + 1, await enEspera());
             Assert.Equal(totalAntes + 25000, await total());
-            var lavadores = (await n.Get("api/Reports/WashMansCount")).GetProperty("data").EnumerateArray();
+            var lavadores = (await n.Caja.Data("api/Reports/WashMansCount")).EnumerateArray();
             Assert.Equal(2, lavadores.Single(x => x.GetProperty("lavador").GetString() == "Lavador Tablero").GetProperty("count").GetInt32());
 
             var fechas = new { startDate = DateTime.Today, endDate = DateTime.Today.AddDays(1) };

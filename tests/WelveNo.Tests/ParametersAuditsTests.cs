@@ -15,7 +15,7 @@ namespace WelveNo.Tests
             var id = await ApiFactory.IdOf(admin, "api/Parameters", "Propina");
 
             Assert.Equal(HttpStatusCode.OK, (await admin.PutAsJsonAsync($"api/Parameters/{id}", new { name = "Propina sugerida", Price = 8 })).StatusCode);
-            var parameter = (await (await admin.GetAsync($"api/Parameters/{id}")).Json()).GetProperty("data");
+            var parameter = (await admin.Data($"api/Parameters/{id}"));
             Assert.Equal("Propina sugerida", parameter.GetProperty("name").GetString());
             Assert.Equal(8, parameter.GetProperty("price").GetDecimal());
 
@@ -32,7 +32,7 @@ namespace WelveNo.Tests
             var lavadores = await ApiFactory.IdOf(admin, "api/Parameters", "Porcentaje lavadores");
             await admin.PutAsJsonAsync($"api/Parameters/{lavadores}", new { name = "Porcentaje lavadores", Price = 30 });
 
-            var audits = (await (await admin.GetAsync("api/Audits")).Json()).GetProperty("data").EnumerateArray().ToList();
+            var audits = (await admin.Data("api/Audits")).EnumerateArray().ToList();
             var creado = audits.First(x => x.GetProperty("auditableType").GetString() == "Registrar");
             Assert.Equal("created", creado.GetProperty("event").GetString());
             Assert.Equal("admin", creado.GetProperty("userType").GetString());
@@ -40,7 +40,7 @@ namespace WelveNo.Tests
             Assert.Contains("sedenorte", creado.GetProperty("newValues").GetString());
             Assert.Contains(audits, x => x.GetProperty("auditableType").GetString() == "PutParameter" && x.GetProperty("event").GetString() == "update");
 
-            var sucursales = (await (await usuario.GetAsync("api/Sucursales")).Json()).GetProperty("data");
+            var sucursales = (await usuario.Data("api/Sucursales"));
             Assert.Equal(sucursal, sucursales.EnumerateArray().Single().GetProperty("id").GetGuid());
         }
     }
