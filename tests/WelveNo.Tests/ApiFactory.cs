@@ -18,6 +18,7 @@ namespace WelveNo.Tests
             using var con = new MySqlConnection(Servidor);
             con.Open();
             new MySqlCommand("DROP DATABASE IF EXISTS welveno_test", con).ExecuteNonQuery();
+            // On Kestrel, as the program runs: a request has the local address that AuditFilter looks up.
             UseKestrel(0);
         }
 
