@@ -42,7 +42,9 @@ namespace WelveNo.Tests
 
             var libre = await ApiFactory.IdOf(admin, "api/Sucursales/SucursalesALL", "Sede Libre");
             Assert.Equal(HttpStatusCode.OK, (await admin.PutAsJsonAsync($"api/Sucursales/{libre}", new { name = "Sede Libre 2" })).StatusCode);
-            Assert.Equal("Sede Libre 2", (await admin.Data($"api/Sucursales/{libre}")).GetProperty("name").GetString());
+            var editada = await admin.Data($"api/Sucursales/{libre}");
+            Assert.Equal("Sede Libre 2", editada.GetProperty("name").GetString());
+            Assert.Equal(DateTime.Today, editada.GetProperty("dateCreation").GetDateTime().Date);
             Assert.Equal(HttpStatusCode.OK, (await admin.DeleteAsync($"api/Sucursales/{libre}")).StatusCode);
             Assert.Equal(HttpStatusCode.NotFound, (await admin.GetAsync($"api/Sucursales/{libre}")).StatusCode);
 

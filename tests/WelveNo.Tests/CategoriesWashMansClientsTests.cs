@@ -50,6 +50,7 @@ namespace WelveNo.Tests
             var pedro = await ApiFactory.IdOf(caja, "api/WashMans", "Pedro");
             var vista = (await caja.Data($"api/WashMans/{pedro}"));
             Assert.Equal("Sede Lavadores", vista.GetProperty("nameSucural").GetString());
+            Assert.Equal(DateTime.Today, vista.GetProperty("dateCreation").GetDateTime().Date);
             Assert.Equal(HttpStatusCode.OK, (await caja.DeleteAsync($"api/WashMans/{pedro}")).StatusCode);
             Assert.Equal(HttpStatusCode.NotFound, (await caja.GetAsync($"api/WashMans/{pedro}")).StatusCode);
             Assert.Equal(HttpStatusCode.BadRequest, (await caja.DeleteAsync($"api/WashMans/{Guid.Empty}")).StatusCode);

@@ -38,6 +38,10 @@ namespace WelveNo.model
         [JsonIgnore]
         public virtual ICollection<UserSucursales> UserSucursals { get; set; }
 
+        public Sucursal()
+        {
+            DateCreation = DateTime.Now;
+        }
     }
 
 

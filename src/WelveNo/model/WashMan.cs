@@ -31,5 +31,9 @@ namespace WelveNo.model
 
         public DateTime DateCreation { get; set; }
 
+        public WashMan()
+        {
+            DateCreation = DateTime.Now;
+        }
     }
 }
