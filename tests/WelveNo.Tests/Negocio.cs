@@ -2,7 +2,6 @@ using System.Net.Http.Json;
 using System.Text.Json;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
-using WelveNo.Datas;
 
 namespace WelveNo.Tests
 {
@@ -30,17 +29,10 @@ namespace WelveNo.Tests
             n.Cafeteria = await n.Create("api/Categories", "Cafeteria", new { statu = true, type = 2, FK_SucursalId = n.Sucursal });
             n.Barberia = await n.Create("api/Categories", "Barberia", new { statu = true, type = 3, FK_SucursalId = n.Sucursal });
             n.LavadoGeneral = await n.Create("api/Products", "Lavado general", new { salePrice = 20000, FK_CategoryId = n.Lavados });
-            n.LavadoMotor = await n.Create("api/Products", "Lavado motor", new { salePrice = 30000, FK_CategoryId = n.Lavados });
+            n.LavadoMotor = await n.Create("api/Products", "Lavado motor", new { salePrice = 30000, GananciaFija = 12000, FK_CategoryId = n.Lavados });
             n.Gaseosa = await n.Create("api/Products", "Gaseosa", new { salePrice = 3000, barcode = "7701", is_inventory = true, FK_CategoryId = n.Cafeteria });
             n.Corte = await n.Create("api/Products", "Corte", new { salePrice = 25000, FK_CategoryId = n.Barberia });
             await n.Caja.PostAsJsonAsync("api/Entrances", new { FK_StatesId = n.Espera, FK_SucursalId = n.Sucursal, EntranceDetails = new[] { new { FK_ProductId = n.Gaseosa, amount = 100 } } });
-            // No DTO carries GananciaFija: the washer's fixed gain is set in the database.
-            using (var scope = api.Services.CreateScope())
-            {
-                var context = scope.ServiceProvider.GetRequiredService<InventoryContext>();
-                context.Products.Find(n.LavadoMotor).GananciaFija = 12000;
-                context.SaveChanges();
-            }
 
             n.Cubiculo = await n.Create("api/Cubiculos", "Cubiculo 1", new { FK_SucursalId = n.Sucursal });
             var persona = new { lastName = "Prueba", identification = 1, phone = 300, FK_SucursalId = n.Sucursal };

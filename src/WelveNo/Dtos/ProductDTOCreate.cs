@@ -21,6 +21,7 @@ namespace WelveNo.Dtos
         public string Observaciones { get; set; }
         public string imagen{ get; set; }
         public bool is_inventory { get; set; }
+        public decimal? GananciaFija { get; set; }
 
         [Required]
         public Guid FK_CategoryId { get; set; }

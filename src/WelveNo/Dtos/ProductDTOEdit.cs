@@ -24,6 +24,7 @@ namespace WelveNo.Dtos
         public bool statu { get; set; }
 
         public bool is_inventory { get; set; }
+        public decimal? GananciaFija { get; set; }
 
     }
 }
