@@ -65,7 +65,9 @@ namespace WelveNo.Tests
                 Assert.DoesNotContain(orden, Ids(await n.Get($"api/Orders/{caso.abiertas}?idSucursal={n.Sucursal}")));
                 Assert.Contains(orden, Ids(await n.Get($"api/Orders/{caso.facturadas}?idSucursal={n.Sucursal}")));
             }
-            var servicio = await n.Orden(1, [Detalle(n.LavadoGeneral, 1)]);
+            var servicio = await n.Orden(1, [Detalle(n.LavadoGeneral, 1)], pago: n.Efectivo);
+            var lista = (await n.Caja.Data($"api/Orders/OrdersSucursal?idSucursal={n.Sucursal}")).EnumerateArray();
+            Assert.Equal(n.Efectivo, lista.Single(x => x.GetProperty("id").GetGuid() == servicio).GetProperty("fkPaymentMethodId").GetGuid());
             Assert.Contains(servicio, Ids(await n.Get("api/Orders")));
             await n.Estado(servicio, n.Facturada);
             Assert.Contains(servicio, Ids(await n.Get("api/Orders/FacturedOrders")));

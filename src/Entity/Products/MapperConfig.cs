@@ -85,6 +85,8 @@ namespace WelveNo.model
                     opt => opt.MapFrom(src => src.States.name))
                 .ForMember(dest => dest.namePaymentMethod,
                     opt => opt.MapFrom(src => src.PaymentMethod.name))
+                .ForMember(dest => dest.FKPaymentMethodId,
+                    opt => opt.MapFrom(src => src.FK_PaymentMethodId))
                 .ForMember(dest => dest.DetailOrders,
                     opt => opt.MapFrom(src => src.DetailOrders))
                 .ForMember(dest => dest.nameCubiculo,
