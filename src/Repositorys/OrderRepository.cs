@@ -660,7 +660,7 @@ namespace WelveNo.Repositorys
                         order.placa = orden.placa;
                         order.observation = orden.observation;
                         order.totalOrden = orden.total;
-                        order.paymentMethod = orden.PaymentMethod.name;
+                        order.paymentMethod = orden.PaymentMethod?.name;
                         order.DateCreation = orden.DateCreation;
 
                         total_ganado = 0; decimal? total_ganancia1 = 0;

@@ -179,7 +179,7 @@ namespace WelveNo.Repositorys
                         orderReport.placa = orID.placa;
                         orderReport.observation = orID.observation;
                         orderReport.totalOrden = orID.total;
-                        orderReport.paymentMethod = orID.PaymentMethod.name;
+                        orderReport.paymentMethod = orID.PaymentMethod?.name;
                         orderReport.DateCreation = orID.DateCreation;
 
                         total_ganado = 0.00m;

@@ -163,17 +163,23 @@ namespace WelveNo.Tests
             var motor = await n.Orden(1, [Detalle(n.LavadoMotor, 1)], lavador: lavador, pago: n.Cortesia);
             var abierta = await n.Orden(1, [Detalle(n.LavadoGeneral, 1)], lavador: lavador, pago: n.Efectivo);
             var cafe = await n.Orden(2, [Detalle(n.Gaseosa, 1)], pago: n.Efectivo);
-            foreach (var orden in new[] { general, motor, cafe })
+            var sinPago = await n.Orden(1, [Detalle(n.LavadoGeneral, 1), Detalle(n.Corte, 1)], lavador: lavador, barbero: n.Barbero);
+            foreach (var orden in new[] { general, motor, cafe, sinPago })
             {
                 await n.Estado(orden, n.Facturada);
             }
             var fechas = new { startDate = DateTime.Today, endDate = DateTime.Today.AddDays(1) };
 
             var reporte = (await n.Post("api/Orders/ReportLavadores", fechas)).EnumerateArray().Single(x => x.GetProperty("washMan").GetProperty("id").GetGuid() == lavador);
-            Assert.Equal(2, reporte.GetProperty("orders").GetArrayLength());
-            Assert.Equal(50000, reporte.GetProperty("total_servicios").GetDecimal());
-            Assert.Equal(6000 + 12000, reporte.GetProperty("total_ganado").GetDecimal());
-            Assert.Equal(14000 + 0, reporte.GetProperty("total_ganancia").GetDecimal());
+            Assert.Equal(3, reporte.GetProperty("orders").GetArrayLength());
+            Assert.Equal(50000 + 45000, reporte.GetProperty("total_servicios").GetDecimal());
+            Assert.Equal(6000 + 12000 + 13500, reporte.GetProperty("total_ganado").GetDecimal());
+            Assert.Equal(14000 + 0 + 31500, reporte.GetProperty("total_ganancia").GetDecimal());
+            // The order with no payment method is listed without one and earns as a paid one does.
+            var barbero = (await n.Post("api/Reports/ReportBarberos", fechas)).EnumerateArray().Single(x => x.GetProperty("barber").GetProperty("id").GetGuid() == n.Barbero);
+            var sinPagoBarbero = barbero.GetProperty("orders").EnumerateArray().Single();
+            Assert.Equal(JsonValueKind.Null, sinPagoBarbero.GetProperty("paymentMethod").ValueKind);
+            Assert.Equal(27000, sinPagoBarbero.GetProperty("total_ganancia").GetDecimal());
 
             var servicios = Ids(await n.Post("api/Orders/ReportServicios", fechas));
             var cafeteria = Ids(await n.Post("api/Orders/ReportCafeteria", fechas));
