@@ -22,6 +22,10 @@ namespace WelveNo.Tests
             Assert.Equal(HttpStatusCode.OK, (await admin.DeleteAsync($"api/Parameters/{id}")).StatusCode);
             Assert.Equal(HttpStatusCode.NotFound, (await admin.GetAsync($"api/Parameters/{id}")).StatusCode);
             Assert.Equal(HttpStatusCode.BadRequest, (await admin.GetAsync($"api/Parameters/{Guid.Empty}")).StatusCode);
+
+            var desconocido = Guid.NewGuid();
+            Assert.Equal(HttpStatusCode.BadRequest, (await admin.PutAsJsonAsync($"api/Parameters/{desconocido}", new { name = "Nadie", Price = 1 })).StatusCode);
+            Assert.Contains((await admin.Data("api/Audits")).EnumerateArray(), x => x.GetProperty("oldValues").GetString().Contains(desconocido.ToString()));
         }
 
         [Fact]

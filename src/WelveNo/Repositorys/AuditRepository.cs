@@ -23,6 +23,15 @@ namespace WelveNo.Repositorys
         {
             return _context.Audits.OrderByDescending(a=>a.DateCreation).ToList();
         }
+
+        public override async Task Add(Audit entity)
+        {
+            foreach (var entry in _context.ChangeTracker.Entries().Where(e => e.State != EntityState.Unchanged).ToList())
+            {
+                entry.State = EntityState.Detached;
+            }
+            await base.Add(entity);
+        }
         
         
        
