@@ -110,7 +110,7 @@ namespace WelveNo.Controllers
             }
             catch (Exception ex)
             {
-                return BadRequest(ex);
+                return BadRequest(ex.Message);
             }
             var response = new ResponseString<string>("creado con exito");
             return Ok(response);
@@ -130,7 +130,7 @@ namespace WelveNo.Controllers
             }
             catch (Exception ex)
             {
-                return BadRequest(ex);
+                return BadRequest(ex.Message);
             }
         }
 
@@ -168,7 +168,7 @@ namespace WelveNo.Controllers
             }
             catch (Exception ex)
             {
-                return BadRequest(ex);
+                return BadRequest(ex.Message);
             }
 
 

@@ -29,6 +29,11 @@ namespace WelveNo.Tests
             Assert.Equal(HttpStatusCode.OK, (await marta.GetAsync("api/States")).StatusCode);
             var vieja = await api.CreateClient().PostAsJsonAsync("api/Users/Login", new { UserName = "sedeusuarios", Password = "clave" });
             Assert.Equal(HttpStatusCode.BadRequest, vieja.StatusCode);
+            var repetido = await admin.PostAsJsonAsync("api/Users/Registro", new
+            {
+                Name = "Otra", UserName = "sedeusuarios", LastName = "Lopez", Email = "otra@welveno.co", Password = "otra", fk_idrol = usuario.GetProperty("fk_idrol").GetGuid()
+            });
+            Assert.Equal(HttpStatusCode.BadRequest, repetido.StatusCode);
         }
 
         [Fact]
